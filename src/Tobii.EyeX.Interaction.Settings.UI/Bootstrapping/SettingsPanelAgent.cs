@@ -1,0 +1,71 @@
+using Tobii.EyeX.Framework;
+using Tobii.EyeX.Model;
+using Tobii.EyeX.Wpf;
+
+namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
+{
+    public class SettingsPanelAgent : WpfInteractorAgent
+    {
+        private bool _gazeAwareEventsEnabled = true;
+
+        public SettingsPanelAgent()
+            : base("TobiiEyeXSettingsPanel", new WpfInteractorProvider()) {}
+
+        public void EnableGazeAwareEvents()
+        {
+            _gazeAwareEventsEnabled = true;
+        }
+        
+        public void DisableGazeAwareEvents()
+        {
+            _gazeAwareEventsEnabled = false;
+        }
+        
+        #region Hack to get Settings Panel to get the GazeFocusChanged to update
+
+        public void ActivateBegin() {}
+        public void ActivateEnd() {}
+        
+        #endregion
+        
+        protected override void HandleEvent(InteractionEvent interactionEvent)
+        {
+            if (!_gazeAwareEventsEnabled && IsGazeAwareEventHasGaze(interactionEvent))
+            {
+                return;
+            }
+
+            base.HandleEvent(interactionEvent);
+        }
+        
+        private bool IsGazeAwareEventHasGaze(InteractionEvent interactionEvent)
+        {
+            foreach (var behavior in interactionEvent.Behaviors)
+            {
+                if (behavior.BehaviorType == BehaviorType.Activatable)
+                {
+                    if (!behavior.TryGetActivatableEventType(out var eventType) ||
+                        eventType == ActivatableEventType.Activated ||
+                        !behavior.TryGetActivationFocusChangedEventParams(out var gazeAwareEventParams))
+                    {
+                        continue;
+                    }
+
+                    if (gazeAwareEventParams.HasActivationFocus > 0 || gazeAwareEventParams.HasTentativeActivationFocus > 0)
+                    {
+                        return true;
+                    }
+                }
+
+                if (behavior.BehaviorType == BehaviorType.GazeAware &&
+                    behavior.TryGetGazeAwareEventParams(out var activationFocusEventParams) &&
+                    activationFocusEventParams.HasGaze > 0)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Caliburn.Micro;
+
+namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels
+{
+    internal interface IOsVersionConstrainedViewModel : IScreen
+    {
+        bool IsOsSupported { get; }
+    }
+}
