@@ -34,6 +34,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
             Host.AddInteractorAgent(settingsPanelAgent, null);
             
             InitalizeStatistics();
+            SetCultureInfo();
 
             var stopwatch1 = new Stopwatch();
             stopwatch1.Start();

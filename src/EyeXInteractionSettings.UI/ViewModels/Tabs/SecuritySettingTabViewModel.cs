@@ -131,10 +131,10 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
                 },
                 () => _userSettings.Security.LockWindows.Enabled,
                 _availabilityController.CreateIsEnabledFunc<LockWindowsSettings>(),
-                minimumValue: 15,
-                maximumValue: 300,
-                increment: 15,
-                formatToString: SecondsToString);
+                minimum: 15,
+                maximum: 300,
+                changeStep: 15,
+                displayValueFunc: SecondsToString);
 
             _lockWindows.Children.Add(childItem);
         }

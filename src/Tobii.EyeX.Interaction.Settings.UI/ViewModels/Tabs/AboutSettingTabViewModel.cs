@@ -10,7 +10,6 @@ using System.Windows;
 using Microsoft.Win32;
 using Tobii.Common.ClrExtensions;
 using Tobii.Common.Logging;
-using Tobii.EyeX.Client;
 using Tobii.EyeX.Interaction.Core;
 using Tobii.EyeX.Interaction.Core.Settings.AvailabilityControl;
 using Tobii.EyeX.Interaction.Core.Statistics;

@@ -260,7 +260,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
                 () => _userSettings.Presence.DimScreen.Enabled,
                 () => _availabilityController.ConstraintLevelFor<DimScreenSettings>() == ConstraintLevel.None &&
                       _userSettings.Presence.Enabled,
-                min: 5, max: 60, interval: 5, units: LanguageResources.General_Status_AbbreviationSeconds);
+                minimum: 5, maximum: 60, changeStep: 5, unitsOfMeasurePostfix: LanguageResources.General_Status_AbbreviationSeconds);
 
             _dimScreen.Children.Add(_dimScreenTimeout);
         }

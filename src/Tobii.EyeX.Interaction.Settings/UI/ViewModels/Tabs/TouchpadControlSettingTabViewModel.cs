@@ -18,7 +18,6 @@ using Tobii.EyeX.Interaction.Settings.Configuration.Touchpad;
 using Tobii.EyeX.Interaction.Settings.Framework;
 using Tobii.EyeX.Interaction.Settings.UI.Utilities;
 using Tobii.EyeX.Interaction.Settings.UI.ViewModels.SettingsItem;
-using Tobii.EyeX.Interaction.UI.Common.Emulation.ColorScheme;
 using Tobii.EyeX.Interaction.UI.Common.Localization;
 
 namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs

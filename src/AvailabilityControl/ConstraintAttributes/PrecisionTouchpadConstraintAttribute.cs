@@ -1,0 +1,6 @@
+namespace Tobii.EyeX.Interaction.Settings.AvailabilityControl.ConstraintAttributes
+{
+    public class PrecisionTouchpadConstraintAttribute : ConstraintAttribute
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Tobii.EyeX.Interaction.Settings.AvailabilityControl
+{
+    public interface IJustifyingConstraint<T> : IConstraint
+    {
+        T Justification { get; }
+    }
+}

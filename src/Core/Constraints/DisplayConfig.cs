@@ -1,0 +1,8 @@
+namespace Tobii.EyeX.Interaction.Core.Constraints
+{
+    public enum DisplayConfig
+    {
+        MultipleDisplays,
+        ScreenManipulationNotPossible
+    }
+}

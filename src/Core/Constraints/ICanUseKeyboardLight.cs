@@ -1,0 +1,6 @@
+namespace Tobii.EyeX.Interaction.Core.Constraints
+{
+    public interface ICanUseKeyboardLight
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Tobii.EyeX.Interaction.Core.Settings.AvailabilityControl
+{
+    public class ConstraintChangedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Tobii.EyeX.Interaction.Foundation.Applications
+{
+    public interface ITroubleshootStarter
+    {
+        Task<bool> Start();
+    }
+}

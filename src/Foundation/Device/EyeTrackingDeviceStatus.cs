@@ -1,0 +1,9 @@
+namespace Tobii.EyeX.Interaction.Foundation.Device
+{
+    public enum EyeTrackingDeviceStatus
+    {
+        Tracking,
+        Paused,
+        DeviceNotConnected
+    }
+}

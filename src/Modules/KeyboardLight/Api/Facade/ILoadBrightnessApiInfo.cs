@@ -1,0 +1,6 @@
+namespace Tobii.EyeX.Interaction.Modules.KeyboardLight.Api.Facade
+{
+    public interface ILoadBrightnessApiInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Tobii.EyeX.Interaction.PtpDriverClient
+{
+    public interface IPtpDeviceNameService
+    {
+        string GetDeviceName();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Tobii.EyeX.Interaction.Settings.Configuration
+{
+    public enum ReleaseMaturity
+    {
+        Production,
+        ExperimentalBeta
+    }
+}

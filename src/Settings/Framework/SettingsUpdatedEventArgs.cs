@@ -1,0 +1,8 @@
+using System;
+
+namespace Tobii.EyeX.Interaction.Settings.Framework
+{
+    public class SettingsUpdatedEventArgs : EventArgs
+    {
+    }
+}

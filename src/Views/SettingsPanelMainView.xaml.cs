@@ -1,0 +1,10 @@
+namespace Tobii.EyeX.Interaction.Settings.UI.Views
+{
+    public partial class SettingsPanelMainView
+    {
+        public SettingsPanelMainView()
+        {
+            InitializeComponent();
+        }
+    }
+}
