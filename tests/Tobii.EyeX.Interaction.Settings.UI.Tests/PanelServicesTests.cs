@@ -25,15 +25,13 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
         {
             using (var program = new ProgramContainer().Build())
             {
-                var settings = program.Container.Resolve<IUserSettings>();
-                var recorder = (StatisticRecorder)program.Container.Resolve<IStatisticRecorder>();
-                settings.TransmitUsageData = true;
-                File.Delete(recorder.LogPath);
+                var settings = program.Settings;
+                program.RecordStatistics();
 
                 settings.Pointers.MouseClone.Shortcut = "Ctrl+VK_F5";
                 Assert.Equal("Ctrl+VK_F5", settings.Pointers.MouseClone.Shortcut);
 
-                var record = Assert.Single(File.ReadAllLines(recorder.LogPath));
+                var record = Assert.Single(program.Records);
                 Assert.EndsWith("\tsettings.changed\tpointers.mouseclone.shortcut\tCtrl+VK_F5", record);
                 Assert.Equal("Ctrl+VK_F5", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Tobii\EyeX\Settings", "Pointers.MouseClone.Shortcut", null));
             }
@@ -49,9 +47,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
                 using (var program = new ProgramContainer().Build())
                 using (var messenger = program.Container.Resolve<ICommandMessenger>())
                 {
-                    program.Container.Resolve<IUserSettings>().TransmitUsageData = true;
-                    var recorder = (StatisticRecorder)program.Container.Resolve<IStatisticRecorder>();
-                    File.Delete(recorder.LogPath);
+                    program.RecordStatistics();
                     program.Container.ResolveAll<ITestModule>().ToList().ForEach(messenger.RegisterTestModule);
                     messenger.Run();
 
@@ -72,7 +68,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
                         Assert.Equal("OK", ask("ClickItem CheckForUpdates"));
                     }
 
-                    Assert.Contains(File.ReadAllLines(recorder.LogPath), line => line.Contains("\tupdates.softwareupdate.checkforupdate.clicked"));
+                    Assert.Contains(program.Records, line => line.Contains("\tupdates.softwareupdate.checkforupdate.clicked"));
                 }
             }
             finally

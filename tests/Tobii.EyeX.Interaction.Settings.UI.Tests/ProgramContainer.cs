@@ -16,6 +16,7 @@ using Tobii.EyeX.Interaction.Foundation.Bootstrapping;
 using Tobii.EyeX.Interaction.Settings.Configuration;
 using Tobii.EyeX.Interaction.Settings.UI.Bootstrapping;
 using Tobii.EyeX.Interaction.Settings.UI.ViewModels;
+using Tobii.EyeX.Model;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -62,6 +63,26 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
         public IWindsorContainer Container { get; private set; }
 
         public TestWindowManager WindowManager { get; } = new TestWindowManager();
+
+        public IUserSettings Settings => Resolve<IUserSettings>();
+
+        public IContext Context => Resolve<IContext>();
+
+        public string[] Records
+        {
+            get
+            {
+                var logPath = ((StatisticRecorder)Resolve<IStatisticRecorder>()).LogPath;
+                return File.Exists(logPath) ? File.ReadAllLines(logPath) : new string[0];
+            }
+        }
+
+        // Lets the statistics reach their log, from an empty log on.
+        public void RecordStatistics()
+        {
+            Settings.TransmitUsageData = true;
+            File.Delete(((StatisticRecorder)Resolve<IStatisticRecorder>()).LogPath);
+        }
 
         public T Resolve<T>()
         {
