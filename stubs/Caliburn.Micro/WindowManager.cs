@@ -1,6 +1,6 @@
 // Stand-in for Caliburn.Micro (MVVM framework), written from its callers: finds the view of a view model by name
 // (...ViewModels[.Sub].XViewModel -> ...Views.XView in the view model's assembly), shows it in a window bound to the
-// model, activates the model and deactivates it when the window closes.
+// model, activates the model and deactivates it when the window closes. The view comes from IoC.
 using System;
 using System.Linq;
 using System.Windows;
@@ -28,7 +28,7 @@ namespace Caliburn.Micro
             var ns = modelType.Namespace;
             var viewTypeName = ns.Substring(0, ns.IndexOf(".ViewModels", StringComparison.Ordinal)) + ".Views."
                 + modelType.Name.Substring(0, modelType.Name.Length - "Model".Length);
-            var view = Activator.CreateInstance(modelType.Assembly.GetType(viewTypeName, true));
+            var view = IoC.GetInstance(modelType.Assembly.GetType(viewTypeName, true), null);
             var window = view as Window ?? new Window { Content = view, SizeToContent = SizeToContent.WidthAndHeight };
             window.DataContext = model;
             if (model is IScreen screen)

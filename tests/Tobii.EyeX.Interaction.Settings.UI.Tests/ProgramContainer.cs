@@ -98,7 +98,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
 
             Host = new EyeXHost();
             Container = new WindsorContainer();
-            Container.Kernel.Resolver.AddSubResolver(new CollectionResolver(Container.Kernel));
+            Container.Kernel.Resolver.AddSubResolver(new CollectionResolver(Container.Kernel, true));
             Container.Register(
                 Component.For<IWindowManager>().Instance(WindowManager),
                 Component.For<IEventAggregator>().ImplementedBy<EventAggregator>(),

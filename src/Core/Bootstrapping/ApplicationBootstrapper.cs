@@ -15,7 +15,7 @@ namespace Tobii.EyeX.Interaction.Core.Bootstrapping
         protected ApplicationBootstrapper()
         {
             Container = new WindsorContainer();
-            Container.Kernel.Resolver.AddSubResolver(new CollectionResolver(Container.Kernel));
+            Container.Kernel.Resolver.AddSubResolver(new CollectionResolver(Container.Kernel, true));
             Host = new EyeXHost();
         }
 
