@@ -30,9 +30,12 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
 
         public bool? Answer { get; set; }
 
+        public Action<object> Showing { get; set; }
+
         public bool? ShowDialog(object rootModel)
         {
             Shown.Add(rootModel);
+            Showing?.Invoke(rootModel);
             return Answer;
         }
 
