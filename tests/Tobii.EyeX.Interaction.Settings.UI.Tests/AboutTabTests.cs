@@ -95,11 +95,13 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
                 var tab = program.Resolve<AboutSettingTabViewModel>();
                 program.Settings.Pointers.ButtonWarp.Shortcut = "Ctrl+VK_F5";
                 program.Settings.ReleaseMaturityLevel = ReleaseMaturity.ExperimentalBeta;
+                tab.SendUsageStatisticsAndReports = true;
                 bindings.ForEach(p => program.Context.SetStateAsync(p, "VK_F2"));
 
                 tab.ResetToDefault();
                 Assert.Equal("", program.Settings.Pointers.ButtonWarp.Shortcut);
                 Assert.False(program.Settings.BetaMode.Enabled);
+                Assert.True(program.Settings.TransmitUsageData && program.Settings.TransmitLogging && tab.SendUsageStatisticsAndReports);
                 Assert.All(bindings, p => Assert.Equal("VK_F1", program.Context.GetState(p)));
 
                 IoC.GetInstance = (type, key) => throw new InvalidOperationException();

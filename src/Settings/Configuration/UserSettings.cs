@@ -60,7 +60,7 @@ namespace Tobii.EyeX.Interaction.Settings.Configuration
 
         public void Reset()
         {
-            _provider.Reset();
+            _provider.Reset(new[] { nameof(TransmitUsageData), nameof(TransmitLogging) });
         }
     }
 }
