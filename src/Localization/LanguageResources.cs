@@ -21,6 +21,7 @@ namespace Tobii.EyeX.Interaction.UI.Common.Localization
         public static string AboutSettings_PrimaryHeading_Title => ResourceManager.GetString(nameof(AboutSettings_PrimaryHeading_Title));
         public static string General_Button_Cancel => ResourceManager.GetString(nameof(General_Button_Cancel));
         public static string General_Button_Close => ResourceManager.GetString(nameof(General_Button_Close));
+        public static string General_Button_Ok => ResourceManager.GetString(nameof(General_Button_Ok));
         public static string General_Status_AbbreviationCentimeters => ResourceManager.GetString(nameof(General_Status_AbbreviationCentimeters));
         public static string General_Status_AbbreviationMinutes => ResourceManager.GetString(nameof(General_Status_AbbreviationMinutes));
         public static string General_Status_AbbreviationSeconds => ResourceManager.GetString(nameof(General_Status_AbbreviationSeconds));

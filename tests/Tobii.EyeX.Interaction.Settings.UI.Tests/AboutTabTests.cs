@@ -133,6 +133,10 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
                 Assert.Equal(new[] { "Title", "Body", "Yes", "No" }, new[] { shown.Title, shown.Message, shown.OkText, shown.CancelText });
                 agent.Dispatch(gaze);
                 Assert.Single(passed);
+
+                program.Resolve<IMessageDialogManager>().ShowMessage("Title", "Body", MessageDialogButtons.OkCancel);
+                var defaults = (MessageDialogViewModel)program.WindowManager.Shown.Last();
+                Assert.Equal(new[] { "OK", "Close" }, new[] { defaults.OkText, defaults.CancelText });
             }
         }
 

@@ -60,7 +60,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Tests
                 Assert.Equal(new[] { 20, 1, 5, 60, 5 }, new[] { p.DimScreen.DimScreenTimeoutS, s.Moonshot.Keyboard.Strategy, delay.Min, delay.Max, delay.ChangeStep });
                 Assert.Equal(
                     "presence.dimscreen.enabled False,keyboardlightcontrol.keyboard.enabled False,presence.keepawake.enabled False,presence.displayoff.enabled False,"
-                    + "keyboardlightcontrol.logo.enabled False,presence.wakeongaze.delayms False,presence.dimscreen.delayms 20,keyboardlightcontrol.keyboard.strategy False",
+                    + "keyboardlightcontrol.logo.enabled False,presence.wakeongaze.enabled False,presence.dimscreen.delayms 20,keyboardlightcontrol.keyboard.strategy False",
                     Statistics(program));
 
                 p.Enabled = false;

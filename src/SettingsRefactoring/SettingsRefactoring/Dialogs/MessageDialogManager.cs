@@ -29,7 +29,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Dialogs
                 Title = title,
                 Message = message,
                 MessageDialogButtons = messageDialogButtons,
-                OkText = okText ?? LanguageResources.General_Button_Cancel,
+                OkText = okText ?? LanguageResources.General_Button_Ok,
                 CancelText = cancelText ?? LanguageResources.General_Button_Close,
             };
 

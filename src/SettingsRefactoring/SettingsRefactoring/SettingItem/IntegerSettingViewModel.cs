@@ -74,7 +74,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.SettingsItem
                 {
                     return;
                 }
-                _setValue((int) Convert.ToInt16(value));
+                _setValue(Convert.ToInt32(value));
                 NotifyOfPropertyChange(() => Value);
                 NotifyOfPropertyChange(() => DisplayedValue);
             }

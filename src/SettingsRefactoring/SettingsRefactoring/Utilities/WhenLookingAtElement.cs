@@ -34,6 +34,10 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Utilities
             {
                 element.AddHandler(Behaviors.HasGazeChangedEvent, new RoutedEventHandler(OnGaze));
             }
+            else
+            {
+                element.RemoveHandler(Behaviors.HasGazeChangedEvent, new RoutedEventHandler(OnGaze));
+            }
         }
 
         // Triggered when the gaze on the element changes.

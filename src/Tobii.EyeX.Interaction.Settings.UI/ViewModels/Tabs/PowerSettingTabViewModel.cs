@@ -174,7 +174,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
                 value =>
                 {
                     _userSettings.Presence.WakeOnGaze.Enabled = value;
-                    _statisticRecorder.Record("settings.presence.wakeongaze.delayms", value);
+                    _statisticRecorder.Record("settings.presence.wakeongaze.enabled", value);
                 },
                 _availabilityController.CreateIsVisibleFunc<WakeOnGazeSettings>(),
                 () => _availabilityController.ConstraintLevelFor<WakeOnGazeSettings>() == ConstraintLevel.None &&

@@ -138,7 +138,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
                 value =>
                     {
                         _userSettings.WindowsCore.AppSwitcher.WinTab.Enabled = value;
-                        _statisticRecorder.Record("settings.windowscontrol.applicationswitcher.enabled", value);
+                        _statisticRecorder.Record("settings.windowscontrol.wintab.enabled", value);
                     },
                 _availabilityController.CreateIsVisibleFunc<WinTabSettings>(),
                 _availabilityController.CreateIsEnabledFunc<WinTabSettings>()
