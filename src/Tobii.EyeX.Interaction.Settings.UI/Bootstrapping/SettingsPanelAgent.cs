@@ -46,20 +46,20 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
                 {
                     if (!behavior.TryGetActivatableEventType(out var eventType) ||
                         eventType == ActivatableEventType.Activated ||
-                        !behavior.TryGetActivationFocusChangedEventParams(out var gazeAwareEventParams))
+                        !behavior.TryGetActivationFocusChangedEventParams(out var activationFocusEventParams))
                     {
                         continue;
                     }
 
-                    if (gazeAwareEventParams.HasActivationFocus > 0 || gazeAwareEventParams.HasTentativeActivationFocus > 0)
+                    if (activationFocusEventParams.HasActivationFocus > 0 || activationFocusEventParams.HasTentativeActivationFocus > 0)
                     {
                         return true;
                     }
                 }
 
                 if (behavior.BehaviorType == BehaviorType.GazeAware &&
-                    behavior.TryGetGazeAwareEventParams(out var activationFocusEventParams) &&
-                    activationFocusEventParams.HasGaze > 0)
+                    behavior.TryGetGazeAwareEventParams(out var gazeAwareEventParams) &&
+                    gazeAwareEventParams.HasGaze > 0)
                 {
                     return true;
                 }

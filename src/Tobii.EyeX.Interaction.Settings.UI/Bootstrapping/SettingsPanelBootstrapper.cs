@@ -20,7 +20,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
 {
     public class SettingsPanelBootstrapper: ApplicationBootstrapper
     {
-        private const string _brandingConfigPromise = "78f4cb1a97f04a7792b06880a22225e0";
+        private const string _brandingConfigId = "78f4cb1a97f04a7792b06880a22225e0";
         private ICommandMessenger _testCommandDistributer;
 
         public SettingsPanelBootstrapper()
@@ -33,14 +33,14 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
             var settingsPanelAgent = Container.Resolve<SettingsPanelAgent>();
             Host.AddInteractorAgent(settingsPanelAgent, null);
             
-            InitalizeStatistics();
+            InitializeStatistics();
             SetCultureInfo();
 
-            var stopwatch1 = new Stopwatch();
-            stopwatch1.Start();
+            var stopwatch = new Stopwatch();
+            stopwatch.Start();
             DisplayRootViewFor<SettingsPanelMainViewModel>();
-            stopwatch1.Stop();
-            this.LogDebug($"OnStartup was done in {stopwatch1.ElapsedMilliseconds} ms");
+            stopwatch.Stop();
+            this.LogDebug($"OnStartup was done in {stopwatch.ElapsedMilliseconds} ms");
 
             Host.EnableConnection();
 
@@ -61,7 +61,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
             var stopwatch = new Stopwatch();
             stopwatch.Start();
 
-            base.Configure(_brandingConfigPromise);
+            base.Configure(_brandingConfigId);
 
             Container.Install(new CoreInstaller());
             Container.Install(new CoreConstraintsFactoriesInstaller());
@@ -85,7 +85,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
             CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture;
         }
 
-        private void InitalizeStatistics()
+        private void InitializeStatistics()
         {
             var statisticsRecorder = Container.Resolve<IStatisticRecorder>();
             var settingsManager = Container.Resolve<IUserSettings>();

@@ -244,13 +244,13 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Dialogs
                     return;
                 }
 
-                var shorcutCandidate = new ShortcutViewModel(token);
-                if (_unbindableShortcuts != null && _unbindableShortcuts.Any(x => x == shorcutCandidate.PresentationString))
+                var shortcutCandidate = new ShortcutViewModel(token);
+                if (_unbindableShortcuts != null && _unbindableShortcuts.Any(x => x == shortcutCandidate.PresentationString))
                 {
                     return;
                 }
 
-                Shortcut = shorcutCandidate;
+                Shortcut = shortcutCandidate;
 
                 base.Refresh();
             }));

@@ -84,8 +84,8 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
 
         private bool DetectPtpTouchpad()
         {
-            var model = PrecisionTouchpadSettingsConstraints.GetSettingsConstraintLevel();
-            if (model == ConstraintLevel.Visible)
+            var constraintLevel = PrecisionTouchpadSettingsConstraints.GetSettingsConstraintLevel();
+            if (constraintLevel == ConstraintLevel.Visible)
             {
                 return true;
             }
@@ -196,7 +196,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
             {
                 this.LogError("Error when reseting settings: " + ex);
                 header = LanguageResources.AboutScreenResetMessage_MessageHeading_Fail;
-                body = LanguageResources.AboutScreenResetMessage_MessageBody_Fail; ;
+                body = LanguageResources.AboutScreenResetMessage_MessageBody_Fail;
             }
 
             _messageDialogManager.ShowMessage(

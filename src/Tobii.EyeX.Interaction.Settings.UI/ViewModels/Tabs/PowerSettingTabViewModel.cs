@@ -218,11 +218,11 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
 
             _keyboardLightStrategy = _settingItemFactory.CreateCheckboxSettingViewModel(
                 LanguageResources.PowerKeyBoard_MultipleChoice_KeyboardZone, () => _userSettings.Moonshot.Keyboard.Strategy == 0,
-                i =>
+                value =>
                 {
-                    _userSettings.Moonshot.Keyboard.Strategy = i ? 0 : 1;
+                    _userSettings.Moonshot.Keyboard.Strategy = value ? 0 : 1;
 
-                    _statisticRecorder.Record("settings.keyboardlightcontrol.keyboard.strategy", i);
+                    _statisticRecorder.Record("settings.keyboardlightcontrol.keyboard.strategy", value);
                 },
                 () =>
                     _availabilityController.CreateIsVisibleFunc<KeyboardSettings>().Invoke() &&

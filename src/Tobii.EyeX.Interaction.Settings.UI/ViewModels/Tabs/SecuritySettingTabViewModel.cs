@@ -51,8 +51,8 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
         {
             get
             {
-                var osArches = _availabilityController.ConstraintsFor<SecuritySettings>().OfType<WindowsVersionConstraint>().GetConstraintLevel();
-                if (osArches == ConstraintLevel.Show) return true;
+                var osVersionConstraintLevel = _availabilityController.ConstraintsFor<SecuritySettings>().OfType<WindowsVersionConstraint>().GetConstraintLevel();
+                if (osVersionConstraintLevel == ConstraintLevel.Show) return true;
                 return false;
             }
         }
@@ -90,9 +90,9 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
         {
             get
             {
-                var urlConstraintLevel = _availabilityController.ConstraintsFor<SecuritySettings>().OfType<DisplayConfigConstraint>().GetConstraintLevel();
+                var displayConstraintLevel = _availabilityController.ConstraintsFor<SecuritySettings>().OfType<DisplayConfigConstraint>().GetConstraintLevel();
 
-                if ((urlConstraintLevel == ConstraintLevel.Show))
+                if ((displayConstraintLevel == ConstraintLevel.Show))
                     return true;
                 return false;
             }

@@ -67,11 +67,11 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
         public bool IsDevicePaused => EyetrackingStatusConstraints.HasJustification(TrackingDeviceStatusConstraint.JustificationEnum.EyetrackingPaused);
         public bool IsDeviceDisconnected => EyetrackingStatusConstraints.HasJustification(TrackingDeviceStatusConstraint.JustificationEnum.EyetrackingDisconnected) && !EyetrackingStatusConstraints.HasJustification(TrackingDeviceStatusConstraint.JustificationEnum.EyetrackingPaused);
 
-        private IEnumerable<IConstraint> PrecisionTouchpadSettingsConstaints => _availabilityController.ConstraintsFor<PrecisionTouchpadSettings>();
-        private IEnumerable<IConstraint> SynapticsTouchpadSettingsConstaints => _availabilityController.ConstraintsFor<TouchpadSettings>();
-        private IEnumerable<WindowsVersionConstraint> WindowsVersionConstraints => SynapticsTouchpadSettingsConstaints.OfType<WindowsVersionConstraint>();
-        private IEnumerable<TrackingDeviceStatusConstraint> EyetrackingStatusConstraints => SynapticsTouchpadSettingsConstaints.OfType<TrackingDeviceStatusConstraint>();
-        private IEnumerable<SynapticsTouchpadConstraint> SynapticsDriverConstraints => SynapticsTouchpadSettingsConstaints.OfType<SynapticsTouchpadConstraint>();
+        private IEnumerable<IConstraint> PrecisionTouchpadSettingsConstraints => _availabilityController.ConstraintsFor<PrecisionTouchpadSettings>();
+        private IEnumerable<IConstraint> SynapticsTouchpadSettingsConstraints => _availabilityController.ConstraintsFor<TouchpadSettings>();
+        private IEnumerable<WindowsVersionConstraint> WindowsVersionConstraints => SynapticsTouchpadSettingsConstraints.OfType<WindowsVersionConstraint>();
+        private IEnumerable<TrackingDeviceStatusConstraint> EyetrackingStatusConstraints => SynapticsTouchpadSettingsConstraints.OfType<TrackingDeviceStatusConstraint>();
+        private IEnumerable<SynapticsTouchpadConstraint> SynapticsDriverConstraints => SynapticsTouchpadSettingsConstraints.OfType<SynapticsTouchpadConstraint>();
 
         private readonly IUserSettings _userSettings;
         private readonly ISettingItemFactory _settingItemFactory;
@@ -215,12 +215,12 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
 
         private TouchpadType DetectTouchpad()
         {
-            if (PrecisionTouchpadSettingsConstaints.GetSettingsConstraintLevel() == ConstraintLevel.Available)
+            if (PrecisionTouchpadSettingsConstraints.GetSettingsConstraintLevel() == ConstraintLevel.Available)
             {
                 return TouchpadType.Ptp;
             }
 
-            if (SynapticsTouchpadSettingsConstaints.GetSettingsConstraintLevel() == ConstraintLevel.Available)
+            if (SynapticsTouchpadSettingsConstraints.GetSettingsConstraintLevel() == ConstraintLevel.Available)
             {
                 return TouchpadType.Synaptics;
             }
