@@ -22,17 +22,15 @@ namespace Tobii.EyeX.Interaction.Settings.UI.Bootstrapping
 
         public IConstraint GetConstraint<T>(T constraintAttribute) where T : ConstraintAttribute
         {
-            Type constraintType = typeof(IConstraintFactory<>).MakeGenericType(constraintAttribute.GetType());
+            Type factoryType = typeof(IConstraintFactory<>).MakeGenericType(constraintAttribute.GetType());
             
             //Retrieving constraint like this is a bit ugly and breaks down if one has multiple implementations of the interface,
             //one normally do not retrieve from the container like this
 
-            object factory = _container.GetInstance(constraintType, null);
+            object factory = _container.GetInstance(factoryType, null);
 
-            var constraint = (IConstraint) constraintType.GetMethod("CreateConstraint")
+            return (IConstraint) factoryType.GetMethod("CreateConstraint")
                 .Invoke(factory, new object[] { constraintAttribute });
-
-            return constraint;
         }
     }
 }

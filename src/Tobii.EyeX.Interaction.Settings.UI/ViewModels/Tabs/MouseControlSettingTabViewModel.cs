@@ -132,7 +132,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
                 () => _userSettings.Pointers.ButtonWarp.Shortcut,
                 (string shortcut) =>
                 {
-                    _userSettings.Pointers.ButtonWarp.Enabled = !((System.Collections.IEnumerable)shortcut).IsNullOrEmpty();
+                    _userSettings.Pointers.ButtonWarp.Enabled = !shortcut.IsNullOrEmpty();
                     _userSettings.Pointers.ButtonWarp.Shortcut = shortcut;
                     _statisticRecorder.Record("settings.mousecontrol.cursoracceleration.buttonwarp.shortcut", shortcut);
                 },
@@ -160,7 +160,7 @@ namespace Tobii.EyeX.Interaction.Settings.UI.ViewModels.Tabs
                 () => _userSettings.Pointers.MouseClone.Shortcut,
                 (string shortcut) =>
                 {
-                    _userSettings.Pointers.MouseClone.Enabled = !((System.Collections.IEnumerable)shortcut).IsNullOrEmpty();
+                    _userSettings.Pointers.MouseClone.Enabled = !shortcut.IsNullOrEmpty();
                     _userSettings.Pointers.MouseClone.Shortcut = shortcut;
                     _statisticRecorder.Record("settings.mousecontrol.cursoracceleration.mouseclone.shortcut", shortcut);
                 },
